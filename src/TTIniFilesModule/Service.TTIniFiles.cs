@@ -209,9 +209,9 @@ namespace TTIniFilesModule{
             int c = KeyValueList.Count();
             for (int i=0; i<c; i++){
                 if (KeyValueList[i].Key==aKey){
-                    // NumberStyles.Number does not accept exponent notation, so a stored value
-                    // such as "1E-05" falls back to defaultValue.
-                    if (double.TryParse(KeyValueList[i].Value, System.Globalization.NumberStyles.Number, invC, out Res)){
+                    // AllowExponent reads back the exponent form, such as "1E-05", that WriteDouble
+                    // writes for small and large values.
+                    if (double.TryParse(KeyValueList[i].Value, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent, invC, out Res)){
                         Result = Res;
                     } else {
                         Result = defaultValue;
