@@ -66,7 +66,7 @@ namespace TTServices.Tests{
             string spath = NewPath();
             TTIniFile ini = new TTIniFile(spath);
             ini.WriteString("S", "hello");
-            ini.SaveToFile();
+            Assert.Throws<IOException>(() => ini.SaveToFile());
             Directory.CreateDirectory(Path.GetDirectoryName(spath));
             ini.SaveToFile();
             Assert.False(File.Exists(spath));

@@ -54,11 +54,10 @@ namespace TTIniFilesModule{
                     }
                     SIniFilePath = spath;
                 } catch {
-                    // After a failed load the path stays empty and SIOCtrl is false, so SaveToFile
-                    // never overwrites the unreadable file. The IOException is constructed but
-                    // never thrown.
+                    // A failed load throws, so the caller never works on defaults in place of
+                    // the unreadable file, nor overwrites it.
                     SIOCtrl = false;
-                    new IOException("Не удалось загрузить файл настроек " + spath);
+                    throw new IOException("Не удалось загрузить файл настроек " + spath);
                 }
             } else {
                 SIniFilePath = spath;
@@ -96,7 +95,7 @@ namespace TTIniFilesModule{
         /// Сохраняет список записей в файле
         /// </summary>
         public void SaveToFile(){
-            // Once a load or save has failed, all later saves on this instance are skipped.
+            // A failed save throws, and all later saves on this instance are skipped.
             if (SIOCtrl){
                 if (SIniFilePath!=""){
                     int ii = KeyValueList.Count();
@@ -110,7 +109,7 @@ namespace TTIniFilesModule{
                         File.WriteAllText(SIniFilePath, sb.ToString());
                     } catch {
                         SIOCtrl = false;
-                        new IOException("Не удалось сохранить файл настроек "+SIniFilePath);
+                        throw new IOException("Не удалось сохранить файл настроек "+SIniFilePath);
                     }  
                 }
             }
