@@ -29,8 +29,7 @@ namespace TTStringsLibrary{
         /// <param name="s"></param>
         /// <returns></returns>
         static string StringCommaToDot(string s){
-            string t = s.Replace(",",".");
-            return t;
+            return s.Replace(",",".");
         }
 
         /// <summary>
